@@ -43,7 +43,7 @@ namespace GeneXus.Security.Backend
 
       public long executeUdp( )
       {
-         execute(out aP0_TotalUsers);
+         execute(out _);
          return AV9TotalUsers ;
       }
 
@@ -108,7 +108,6 @@ namespace GeneXus.Security.Backend
       }
 
       private long AV9TotalUsers ;
-      private long aP0_TotalUsers ;
       private GeneXus.Programs.genexussecurity.SdtGAMUsersCountFilter AV8GAMUsersCountFilter ;
    }
 
