@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 namespace GeneXus.Cache { }
-namespace GeneXus.Data { }
 namespace GeneXus.DataAccess { }
 namespace GeneXus.Metadata { }
 namespace GeneXus.Procedure { }
