@@ -6,7 +6,7 @@ using GeneXus.Security.Backend;
 gam_gettotalregisteredusersproc procedure = new gam_gettotalregisteredusersproc( );
 if ( args.Length > 0 && args[0] == "submit" )
 {
-   procedure.executeSubmit( out long submitted );
+   procedure.executeSubmit( out _ );
 }
 else
 {
